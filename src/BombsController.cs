@@ -146,10 +146,12 @@ public class BombsController : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Has an empty body, so calling it changes nothing.
+	/// Puts a bomb tile from the pool of the cell's type at the cell.
 	/// </summary>
 	public void attachbombsToCell( RoadCell cell )
 	{
+		cell.bombObject = fetchTile( cell.type ).prefabInstance;
+		cell.bombObject.transform.position = cell.transform.position;
 	}
 	
 	

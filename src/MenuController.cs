@@ -72,7 +72,9 @@ public enum UIViewType
 	BlackOut,
 	StoreLoading,
 	Update,
-	Resume
+	Resume,
+	MissionClear,
+	Platform
 }
 
 /// <summary>

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum CurrencyType {
+	Coin,
+	Gem,
+	IAP
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The continue prompt's purchase button.
+/// </summary>
+public class IAPBtn : MonoBehaviour {
+}
