@@ -151,6 +151,7 @@ public static class Scene {
 				countdown.startSeconds = 3;
 			} else {
 				view = Make(type + "View");
+				Label(type + "ViewLabel", view.transform, type.ToString());
 			}
 			view.AddComponent<UIViewComponent>().type = type;
 		}
