@@ -176,19 +176,9 @@ public static class Scene {
 
 		BombsController bombs = Make("BombsController").AddComponent<BombsController>();
 		bombs.poolInstanceCount = 2;
-		bombs.bombTile_Switch = Tile("BombTile_Switch");
-		bombs.bombTile_I = Tile("BombTile_I");
-		bombs.bombTile_I_Half = Tile("BombTile_I_Half");
-		bombs.bombTile_I_Half_Front = Tile("BombTile_I_Half_Front");
-		bombs.bombTile_I_Half_Rear = Tile("BombTile_I_Half_Rear");
-		bombs.bombTile_I_Half_Both = Tile("BombTile_I_Half_Both");
-		bombs.bombTile_I_Half_Wide = Tile("BombTile_I_Half_Wide");
-		bombs.bombTile_I_Broken = Tile("BombTile_I_Broken");
-		bombs.bombTile_I_Jump = Tile("BombTile_I_Jump");
-		bombs.bombTile_I_JumpDuck = Tile("BombTile_I_JumpDuck");
-		bombs.bombTile_I_Duck = Tile("BombTile_I_Duck");
-		bombs.bombTile_L = Tile("BombTile_L");
-		bombs.bombTile_T = Tile("BombTile_T");
+		foreach (System.Reflection.FieldInfo tileField in typeof(BombsController).GetFields()) {
+			if (tileField.FieldType == typeof(GameObject)) tileField.SetValue(bombs, Tile(tileField.Name));
+		}
 
 		GameObject player = Make("PlayerController");
 		player.AddComponent<PlayerController>();
