@@ -68,12 +68,13 @@ public class GameController : MonoBehaviour {
 	private gameState _currentGameState = gameState.opening;
 
 	/// <summary>
-	/// The new state is stored before the change is raised, so listeners read the new state.
+	/// Only a change is raised; the new state is stored first, so listeners read the new state.
 	/// </summary>
 	public gameState currentGameState {
 		get { return _currentGameState; }
 		set {
 			gameState oldState = _currentGameState;
+			if (oldState == value) return;
 			_currentGameState = value;
 			if (OnGameStateChanged != null) OnGameStateChanged(oldState, value);
 			if (value == gameState.start) {

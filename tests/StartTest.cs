@@ -1,3 +1,4 @@
+using Muneris.AppVersionCheck;
 using UnityEngine;
 using Xunit;
 
@@ -13,5 +14,23 @@ public class StartTest : GameTest {
 		Assert.Equal("00000000", Text("ScoreLabel"));
 		Assert.Equal("5", Text("EnergyLabel"));
 		Assert.Equal(GameController.gameState.startMenu, GameController.GetInstance().currentGameState);
+	}
+
+	static void StartAfterNewVersion(bool critical) {
+		Scene.Build();
+		Muneris.Muneris.Answer<IAppVersionCheckCallback>(c => c.OnNewVersionAvailable(new NewAppVersion { IsCriticalUpdate = critical }));
+		Host.Frame(1f / 30f);
+	}
+
+	[Fact]
+	public void CriticalNewVersionAddsTheUpdateView() {
+		StartAfterNewVersion(true);
+		Assert.Equal(UIViewType.Update, MenuController.GetInstance().GetTopView());
+	}
+
+	[Fact]
+	public void NonCriticalNewVersionLeavesTheTitleOpen() {
+		StartAfterNewVersion(false);
+		Assert.Empty(MenuController.GetInstance().ownedViews);
 	}
 }

@@ -1,0 +1,61 @@
+using UnityEngine;
+using Xunit;
+
+public class ViewTest : GameTest {
+
+	[Fact]
+	public void ConsoleAddViewOpensTheStore() {
+		Start();
+		Do("msg MenuController c_addView Store");
+		Assert.Equal(UIViewType.Store, MenuController.GetInstance().GetTopView());
+		Assert.NotNull(GameObject.Find("StoreView"));
+	}
+
+	[Fact]
+	public void ViewsAreOwnedOnceAndPoppedFromTheTop() {
+		Start();
+		MenuController menu = MenuController.GetInstance();
+		Assert.True(menu.AddView(UIViewType.Store));
+		Assert.False(menu.AddView(UIViewType.Store));
+		menu.AddView(UIViewType.IAP);
+		Assert.Equal(UIViewType.IAP, menu.GetTopView());
+		menu.PopView();
+		Assert.Equal(UIViewType.Store, menu.GetTopView());
+		Assert.True(menu.RemoveView(UIViewType.Store));
+		Assert.False(menu.RemoveView(UIViewType.Store));
+		Assert.False(menu.ContainsView(UIViewType.Store));
+		menu.PopView();
+		Assert.Equal(UIViewType.None, menu.GetTopView());
+	}
+
+	[Fact]
+	public void PauseMenuAddsPauseAndLeavingItRemovesIt() {
+		Start();
+		MenuController menu = MenuController.GetInstance();
+		Do("msg GameController set_currentGameState pauseMenu");
+		Assert.Equal(UIViewType.Pause, menu.currentView);
+		Assert.True(menu.ContainsView(UIViewType.Pause));
+		Do("msg GameController set_currentGameState playing");
+		Assert.Equal(UIViewType.InGame, menu.currentView);
+		Assert.False(menu.ContainsView(UIViewType.Pause));
+	}
+
+	[Fact]
+	public void ConsoleViewAndPropertyCommandsReportEachCase() {
+		Start();
+		foreach (string c in new[] { "c_addView Store", "c_addView Store", "c_removeView Store", "c_removeView Store", "c_addView Nothing", "c_val 1:int", "c_prop Nothing", "c_prop int_OwnedCoins", "c_val 7:int" }) {
+			Do("msg MenuController " + c);
+		}
+		Assert.Matches("adding view: Store(.|\n)*view already owned(.|\n)*removing view: Store(.|\n)*view not owned(.|\n)*name not defined for UIViewType(.|\n)*set using c_prop(.|\n)*name not defined for UIPropertyType(.|\n)*set c_type to int_OwnedCoins", Out);
+		Assert.Equal("7", Text("CoinsLabel"));
+	}
+
+	[Fact]
+	public void GameStartBlacksOutUntilFinished() {
+		Start();
+		Do("msg GameController set_currentGameState start");
+		Assert.NotNull(GameObject.Find("BlackOutView"));
+		Do("send UIBlackoutController onBlackOutFinished");
+		Assert.False(MenuController.GetInstance().ContainsView(UIViewType.BlackOut));
+	}
+}
