@@ -73,7 +73,7 @@ public class BombTest : GameTest {
 		GameObject left = bombs.fetchTile(RoadCell.cellType.I_Tile_Half_L).prefabInstance;
 		GameObject right = bombs.fetchTile(RoadCell.cellType.I_Tile_Half_R).prefabInstance;
 		GameObject third = bombs.fetchTile(RoadCell.cellType.I_Tile_Half_L).prefabInstance;
-		Assert.Equal("BombTile_I_Half(Clone)", right.name);
+		Assert.Equal("bombTile_I_Half(Clone)", right.name);
 		Assert.Equal(3, bombs.bombTiles_I_Half.items.Count);
 		Assert.True(left != right && right != third && left.activeSelf);
 		GameObject attached = cell.bombObject;
