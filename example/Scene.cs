@@ -142,7 +142,7 @@ public static class Scene {
 				CountdownController countdown = view.AddComponent<CountdownController>();
 				countdown.countDownLabel = Label("ContinueCountLabel", view.transform);
 				countdown.countDownTweens = Tweens(view.transform);
-				countdown.startSeconds = 5;
+				countdown.startSeconds = 3;
 			} else if (type == UIViewType.Resume) {
 				view = Make("ResumeCountdownController");
 				ResumeCountdownController countdown = view.AddComponent<ResumeCountdownController>();

@@ -12,17 +12,17 @@ public class CountdownTest : GameTest {
 	}
 
 	[Fact]
-	public void BombKillCountsDownFromFiveThenReportsTheMission() {
+	public void BombKillCountsDownFromThreeThenReportsTheMission() {
 		Start();
 		Do("msg PlayerController killPlayer hitBomb");
 		Assert.Equal(GameController.gameState.askForContinue, State);
-		Assert.Equal("5", Text("ContinueCountLabel"));
+		Assert.Equal("3", Text("ContinueCountLabel"));
 		Host.Frame(0.1f);
 		Assert.True(Find<UITweener>("CountTween").factor > 0f);
 		Do("wait 1.4");
-		Assert.Equal("4", Text("ContinueCountLabel"));
-		Do("wait 5.5");
-		Assert.Equal(6, Plays("ui_on_off_items"));
+		Assert.Equal("2", Text("ContinueCountLabel"));
+		Do("wait 3");
+		Assert.Equal(4, Plays("ui_on_off_items"));
 		Assert.Equal(1, Plays("game_hit_obstacle"));
 		Assert.Equal(GameController.gameState.missionReport, State);
 		Assert.Equal(UIViewType.MissionReport, MenuController.GetInstance().currentView);
@@ -37,9 +37,9 @@ public class CountdownTest : GameTest {
 		Do("wait 10");
 		Assert.Equal(GameController.gameState.askForContinue, State);
 		MenuController.GetInstance().RemoveView(UIViewType.Store);
-		Do("wait 7.5");
+		Do("wait 5.8");
 		Assert.Equal(GameController.gameState.askForContinue, State);
-		Do("wait 0.6");
+		Do("wait 0.3");
 		Assert.Equal(GameController.gameState.missionReport, State);
 	}
 
@@ -48,7 +48,7 @@ public class CountdownTest : GameTest {
 		Start();
 		Find<PlayerController>("PlayerController").killPlayer(PlayerController.playerCollisionResult.hitBomb);
 		Do("key Escape", "key Escape", "wait 0.1");
-		Assert.Equal("3", Text("ContinueCountLabel"));
+		Assert.Equal("1", Text("ContinueCountLabel"));
 	}
 
 	[Fact]
