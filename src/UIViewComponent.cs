@@ -13,8 +13,6 @@ public class UIViewComponent : MonoBehaviour {
 
 	public UIViewType type;
 
-	private bool _shown;
-
 	/// <summary>
 	/// The view starts hidden: nothing is shown before MenuController announces the first view.
 	/// </summary>
@@ -23,7 +21,6 @@ public class UIViewComponent : MonoBehaviour {
 		MenuController.OnViewAdded += HandleMenuControllerOnViewAdded;
 		MenuController.OnViewRemoved += HandleMenuControllerOnViewRemoved;
 
-		_shown = false;
 		gameObject.SetActive(false);
 	}
 
@@ -47,11 +44,10 @@ public class UIViewComponent : MonoBehaviour {
 
 	void refresh() {
 		bool shown = MenuController.GetInstance().currentView == type || MenuController.GetInstance().ContainsView(type);
-		if (shown == _shown) {
+		if (shown == gameObject.activeSelf) {
 			return;
 		}
 
-		_shown = shown;
 		if (shown) {
 			gameObject.SetActive(true);
 			StartCoroutine(transitionFinished());

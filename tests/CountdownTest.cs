@@ -1,15 +1,10 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 public class CountdownTest : GameTest {
 
 	static GameController.gameState State { get { return GameController.GetInstance().currentGameState; } }
-
-	int Plays(string clip) {
-		return Regex.Matches(Out, "plays " + clip).Count;
-	}
 
 	[Fact]
 	public void BombKillCountsDownFromThreeThenReportsTheMission() {
@@ -22,8 +17,8 @@ public class CountdownTest : GameTest {
 		Do("wait 1.4");
 		Assert.Equal("2", Text("ContinueCountLabel"));
 		Do("wait 3");
-		Assert.Equal(4, Plays("ui_on_off_items"));
-		Assert.Equal(1, Plays("game_hit_obstacle"));
+		Assert.Equal(4, Count("plays ui_on_off_items"));
+		Assert.Equal(1, Count("plays game_hit_obstacle"));
 		Assert.Equal(GameController.gameState.missionReport, State);
 		Assert.Equal(UIViewType.MissionReport, MenuController.GetInstance().currentView);
 	}
@@ -64,7 +59,7 @@ public class CountdownTest : GameTest {
 		Assert.Equal("2", Text("ResumeCountLabel"));
 		Do("wait 2");
 		Assert.Equal(GameController.gameState.playing, State);
-		Assert.Equal(3, Plays("ui_on_off_items"));
+		Assert.Equal(3, Count("plays ui_on_off_items"));
 	}
 
 	[Fact]

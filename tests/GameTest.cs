@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -34,6 +35,10 @@ public abstract class GameTest : IDisposable {
 	}
 
 	protected string Out { get { return output.ToString(); } }
+
+	protected int Count(string text) {
+		return Regex.Matches(Out, Regex.Escape(text)).Count;
+	}
 
 	protected static void Do(params string[] lines) {
 		foreach (string line in lines) Program.Do(line);

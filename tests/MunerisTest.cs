@@ -1,15 +1,10 @@
 using System.Collections;
-using System.Text.RegularExpressions;
 using Muneris;
 using Muneris.Takeover;
 using UnityEngine;
 using Xunit;
 
 public class MunerisTest : GameTest {
-
-	int Count(string text) {
-		return Regex.Matches(Out, Regex.Escape(text)).Count;
-	}
 
 	static void Set(params GameController.gameState[] states) {
 		foreach (GameController.gameState s in states) GameController.GetInstance().currentGameState = s;

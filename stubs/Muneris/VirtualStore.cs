@@ -35,14 +35,8 @@ namespace Muneris.VirtualStore {
 	}
 
 	// A message that grants products.
-	public class ProductMessage : Message {
+	public class ProductMessage : TextMessage {
 		public List<ProductPackageBundle> ProductPackageBundles { get; set; } = new List<ProductPackageBundle>();
-		public string Text { get; set; }
-
-		// The message's text, or defaultText when it carries none.
-		public string GetText(string defaultText) {
-			return Text != null ? Text : defaultText;
-		}
 	}
 
 	public class VirtualStoreException : Exception {
