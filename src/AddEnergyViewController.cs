@@ -10,6 +10,10 @@ public class AddEnergyViewController : MonoBehaviour {
 		ResetCounter (PlayerData.energy);
 	}	
 
+	void OnDestroy () {
+		PlayerData.OnEnergyChanged -= ResetCounter;
+	}
+
 	/// <summary>
 	/// Shows one sprite per energy unit up to five; counter needs at least five entries or the loop
 	/// throws.

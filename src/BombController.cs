@@ -7,11 +7,15 @@ public class BombController : MonoBehaviour {
 		// A random yaw gives each bomb a different starting facing.
 		transform.rotation = Quaternion.Euler( 0, Random.Range( 0f, 360f ), 0 );
 		
-		// Subscribes to a static event and never unsubscribes, so the handler stays registered
-		// after this bomb is destroyed.
+		// Subscribes to a static event, which OnDestroy leaves again.
 		PlayerController.PlayerEvent += playerEvent;
 
         audio.volume = PlayerData.settingsSoundVolume;
+	}
+
+	void OnDestroy ()
+	{
+		PlayerController.PlayerEvent -= playerEvent;
 	}
 	
 	void Update () 

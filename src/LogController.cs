@@ -88,6 +88,7 @@ public class LogController : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Menu))
         {
             _startPollLog = true;
+            logPressTimer = 0;
         }
 
         if (Input.GetKeyDown(KeyCode.Menu) && _showLog)
@@ -196,8 +197,7 @@ public class LogController : MonoBehaviour
 
     void OnSubmit()
     {
-        // The label text ends with the input caret, which is stripped before matching. Later
-        // parsing splits the raw label text, so that caret stays in the last token.
+        // The label text ends with the input caret, which is stripped before matching and parsing.
         string msg = uiLabel_message.text.Substring(0, uiLabel_message.text.Length - uiInput.caratChar.Length);
         Log("onSubmit: " + msg);
 
@@ -242,7 +242,7 @@ public class LogController : MonoBehaviour
         {
             // Both space and '|' split, so "speed 2" gives two tokens; any other token count is
             // ignored.
-            string[] spl = uiLabel_message.text.Split(new char[]{' ', '|'});
+            string[] spl = msg.Split(new char[]{' ', '|'});
             if (spl.Length == 2)
             {
                 float speed = 1;
@@ -255,7 +255,7 @@ public class LogController : MonoBehaviour
         }
         else if (msg.Contains("difficulty_inc"))
         {
-            string[] spl = uiLabel_message.text.Split(new char[]{' ', '|'});
+            string[] spl = msg.Split(new char[]{' ', '|'});
             if (spl.Length == 2)
             {
                 float diff = 2.5f;
@@ -268,7 +268,7 @@ public class LogController : MonoBehaviour
         }
         else if (msg.Contains("difficulty_start"))
         {
-            string[] spl = uiLabel_message.text.Split(new char[]{' ', '|'});
+            string[] spl = msg.Split(new char[]{' ', '|'});
             if (spl.Length == 2)
             {
                 int diff = 9;
@@ -282,7 +282,7 @@ public class LogController : MonoBehaviour
         }
         else if (msg.Contains("has_obstacle_space"))
         {
-            string[] spl = uiLabel_message.text.Split(new char[]{' ', '|'});
+            string[] spl = msg.Split(new char[]{' ', '|'});
             if (spl.Length == 2)
             {
                 bool val = true;
@@ -296,7 +296,7 @@ public class LogController : MonoBehaviour
         else if (msg.Contains("add coins")) 
         {
             // "add coins 100" gives three tokens, and the amount is the third.
-            string[] spl = uiLabel_message.text.Split(new char[]{' ', '|'});
+            string[] spl = msg.Split(new char[]{' ', '|'});
             if (spl.Length == 3)
             {
                 int val = 0;
@@ -308,7 +308,7 @@ public class LogController : MonoBehaviour
         }
         else if (msg.Contains("add gems"))
         {
-            string[] spl = uiLabel_message.text.Split(new char[]{' ', '|'});
+            string[] spl = msg.Split(new char[]{' ', '|'});
             if (spl.Length == 3)
             {
                 int val = 0;
@@ -332,7 +332,7 @@ public class LogController : MonoBehaviour
         else if (msg.Contains("msg"))
         {
             string[] split = { string.Empty, " " };
-            string[] spl = uiLabel_message.text.Split(new char[]{' ', '|'});
+            string[] spl = msg.Split(new char[]{' ', '|'});
 
             // message to gameobject
             if (spl.Length >= 3)
@@ -385,16 +385,15 @@ public class LogController : MonoBehaviour
                             break;
                         }
                     }
-                    else
+                    else if (parameters.Length == 1)
                     {
                         methodFound = true;
                         matchedMethod = method;
 
-                        // The argument is everything from the first occurrence of the fourth token
-                        // onward, so it can hold spaces. Example: "msg Player Say hi there" passes
-                        // "hi there".
-                        int strIndex = uiLabel_message.text.IndexOf(spl[3]);
-                        string m = uiLabel_message.text.Substring(strIndex);
+                        // The argument is everything after the method name, so it can hold spaces.
+                        // Example: "msg Player Say hi there" passes "hi there".
+                        int strIndex = spl[0].Length + spl[1].Length + spl[2].Length + 3;
+                        string m = msg.Substring(strIndex);
                         Log("param type is " + parameters[0].ParameterType.ToString());
                         if (parameters[0].ParameterType == typeof(int))
                         {
@@ -423,13 +422,17 @@ public class LogController : MonoBehaviour
                         }
                         else if (parameters[0].ParameterType.IsEnum)
                         {
-                            // Case is ignored here. A name that is not a member of the enum throws
-                            // instead of falling through to the next overload.
-                            object e = Enum.Parse(parameters[0].ParameterType, m, true);
-                            if (e != null)
+                            // Case is ignored here. A name that is not a member of the enum falls
+                            // through to the next overload.
+                            object e;
+                            if (Enum.TryParse(parameters[0].ParameterType, m, true, out e))
                             {
                                 methodFound = true;
                                 p = e;
+                            }
+                            else
+                            {
+                                methodFound = false;
                             }
                         }
                         else if (parameters[0].ParameterType == typeof(object))
@@ -748,12 +751,12 @@ public class LogController : MonoBehaviour
 
     void updateSuggestions(List<string> sug, List<string> dis)
     {
-        // Keys are display strings, so Add throws on a duplicate, such as two components with a
-        // method of the same name.
+        // Keys are display strings, so a duplicate, such as two components with a method of the
+        // same name, is listed once.
         SortedList<string, string> sug_dis = new SortedList<string, string>();
         for (int i = 0; i < dis.Count; i++)
         {
-            sug_dis.Add(dis[i], sug[i]);
+            sug_dis[dis[i]] = sug[i];
         }
 
         removeSuggestions();

@@ -176,7 +176,7 @@ public class MenuController : MonoBehaviour
 		addProperty(UIPropertyType.int_Score, GameController.GetInstance().currentScore);
 		addProperty(UIPropertyType.string_TopScore, PlayerData.highestScore.ToString());
 		addProperty(UIPropertyType.int_TopScore, PlayerData.highestScore);
-		addProperty(UIPropertyType.string_Multiplier, "x" + GameController.GetInstance().AchievedMissionsCount);
+		addProperty(UIPropertyType.string_Multiplier, "x" + GameController.GetInstance().currentMultiplier);
 		addProperty(UIPropertyType.int_Distance, 0);
 		addProperty(UIPropertyType.string_HealthHelm, "0");
 		addProperty(UIPropertyType.string_HealthShield, "0");
@@ -223,6 +223,10 @@ public class MenuController : MonoBehaviour
 		
 	}
 	
+	// The lambdas added in addListeners, kept so that removeListeners can take them off again.
+	System.Action<int> onCurrencyChanged, onGemChanged, onUtilsAhead1000Changed, onUtilsAhead2500Changed, onUtilsResurrectChanged, onEnergyChanged;
+	System.Action<float> onStaminaChanged, onStaminaPerGameChanged;
+
 	/// <summary>
 	/// Static events keep their subscribers, so every handler added here must be removed in
 	/// removeListeners.
@@ -248,9 +252,7 @@ public class MenuController : MonoBehaviour
 		PurchaseController.OnPurchaseFinished += onPurchaseFinished;
 		PurchaseController.OnPurchaseCancelled += onPurchaseCancelled;
 		PurchaseController.OnPurchaseFailed += onPurchaseFailed;
-		// The lambdas below are never removed in removeListeners, so they stay attached after this
-		// object is destroyed.
-		PlayerData.OnCurrencyChanged += (int obj) => {
+		PlayerData.OnCurrencyChanged += onCurrencyChanged = (int obj) => {
 			changeProperty(UIPropertyType.int_OwnedCoins, obj);
 			// While the continue prompt is open, a balance change can change whether the player
 			// can afford a continue, so the prompt is refreshed.
@@ -259,27 +261,27 @@ public class MenuController : MonoBehaviour
 				updateContinueInfo();
 			}
 		};
-		PlayerData.OnGemChanged += (int obj) => {
+		PlayerData.OnGemChanged += onGemChanged = (int obj) => {
 			changeProperty(UIPropertyType.int_OwnedGems, obj);
 			if(GameController.GetInstance().currentGameState == GameController.gameState.askForContinue)
 			{
 				updateContinueInfo();
 			}
 		};
-		PlayerData.OnUtilsAhead1000Changed += (int obj) => {changeProperty(UIPropertyType.int_UtilsAhead1000, obj);};
-		PlayerData.OnUtilsAhead2500Changed += (int obj) => {changeProperty(UIPropertyType.int_UtilsAhead2500, obj);};
-		PlayerData.OnUtilsResurrectChanged += (int obj) => {changeProperty(UIPropertyType.int_UtilsResurrect, obj);};
+		PlayerData.OnUtilsAhead1000Changed += onUtilsAhead1000Changed = (int obj) => {changeProperty(UIPropertyType.int_UtilsAhead1000, obj);};
+		PlayerData.OnUtilsAhead2500Changed += onUtilsAhead2500Changed = (int obj) => {changeProperty(UIPropertyType.int_UtilsAhead2500, obj);};
+		PlayerData.OnUtilsResurrectChanged += onUtilsResurrectChanged = (int obj) => {changeProperty(UIPropertyType.int_UtilsResurrect, obj);};
 		
-		PlayerData.OnEnergyChanged += (int obj) => {changeProperty(UIPropertyType.int_energy,obj);};
+		PlayerData.OnEnergyChanged += onEnergyChanged = (int obj) => {changeProperty(UIPropertyType.int_energy,obj);};
 		
-		GameController.OnStaminaChanged += (float obj) => {changeProperty(UIPropertyType.float_CurrentStamina, obj);};
+		GameController.OnStaminaChanged += onStaminaChanged = (float obj) => {changeProperty(UIPropertyType.float_CurrentStamina, obj);};
 		
-		GlobalSettings.StaminaPerGameChanged += (float obj) => {changeProperty(UIPropertyType.float_TotalStamina, obj);};
+		GlobalSettings.StaminaPerGameChanged += onStaminaPerGameChanged = (float obj) => {changeProperty(UIPropertyType.float_TotalStamina, obj);};
 	}
 
 	/// <summary>
 	/// Order matters: Pause is added before OnViewChanged so listeners see it, and it is removed
-	/// after the change so a pause-to-pause switch does not drop it.
+	/// after the change. GameController raises no pause-to-pause change, which would drop it.
 	/// </summary>
 	void HandleGameControllerOnGameStateChanged (GameController.gameState oldState, GameController.gameState currentState)
 	{
@@ -363,7 +365,7 @@ public class MenuController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The label shows currentMultiplier, not the missions count it was seeded with in Start.
+	/// The label shows currentMultiplier, as it was seeded in Start.
 	/// </summary>
 	void HandleGameControllerOnAchievedMissionsChanged (int obj)
 	{
@@ -472,6 +474,14 @@ public class MenuController : MonoBehaviour
 		PurchaseController.OnPurchaseFinished -= onPurchaseFinished;
 		PurchaseController.OnPurchaseCancelled -= onPurchaseCancelled;
 		PurchaseController.OnPurchaseFailed -= onPurchaseFailed;
+		PlayerData.OnCurrencyChanged -= onCurrencyChanged;
+		PlayerData.OnGemChanged -= onGemChanged;
+		PlayerData.OnUtilsAhead1000Changed -= onUtilsAhead1000Changed;
+		PlayerData.OnUtilsAhead2500Changed -= onUtilsAhead2500Changed;
+		PlayerData.OnUtilsResurrectChanged -= onUtilsResurrectChanged;
+		PlayerData.OnEnergyChanged -= onEnergyChanged;
+		GameController.OnStaminaChanged -= onStaminaChanged;
+		GlobalSettings.StaminaPerGameChanged -= onStaminaPerGameChanged;
 	}
 	
 	/// <summary>

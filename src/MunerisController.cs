@@ -183,7 +183,7 @@ public class MunerisController : MonoBehaviour {
 			
 			reportEventsRunning = true;
 			
-			yield return new WaitForFixedUpdate();
+			if (reportEventsWaitFrames) yield return new WaitForFixedUpdate();
 			
 			
 			while (appEvents.Count > 0) {

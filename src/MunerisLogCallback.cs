@@ -282,20 +282,19 @@ public class MunerisLogCallback
 
     public void OnFacebookDialogRespond (Hashtable response, Hashtable cargo, Muneris.Facebook.FacebookDialogException exception)
     {
-        // Only the response and cargo are logged. The exception argument is not recorded, so a
-        // failed dialog shows no error text.
         this.Log ("red", MethodBase.GetCurrentMethod (), new object[] {
             response,
-            cargo
+            cargo,
+            exception
         });
     }
 
     public void OnFacebookApiRespond (Hashtable graphObject, Hashtable cargo, Muneris.Facebook.FacebookApiException exception)
     {
-        // Only graphObject and cargo reach the log. The exception argument does not appear.
         this.Log ("red", MethodBase.GetCurrentMethod (), new object[] {
             graphObject,
-            cargo
+            cargo,
+            exception
         });
     }
 

@@ -7,8 +7,11 @@ using UnityEngine;
 public class UIBlackoutController : MonoBehaviour {
 
 	void Awake () {
-		// This is subscribed but never unsubscribed.
 		GameController.OnGameStarted += onGameStarted;
+	}
+
+	void OnDestroy () {
+		GameController.OnGameStarted -= onGameStarted;
 	}
 	
 	void onGameStarted()

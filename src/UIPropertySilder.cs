@@ -36,9 +36,9 @@ public class UIPropertySilder : MonoBehaviour {
 	{
 		object tempVal = MenuController.GetInstance().GetProperty(valueProperty);
 		object tempDiv = MenuController.GetInstance().GetProperty(divisorProperty);
+		_slider = GetComponent<UISlider>();
 		
-		// On a type mismatch it returns before _slider is set, so the next change event throws on
-		// a null slider.
+		// On a type mismatch it returns before the fill is set; later change events still set it.
 		if (!(tempVal is float) || !(tempDiv is float))
 		{
 			Debug.LogError("Properties are not floats");
@@ -47,7 +47,6 @@ public class UIPropertySilder : MonoBehaviour {
 		_val = (float)tempVal;
 		_divisorVal = (float)tempDiv;
 		
-		_slider = GetComponent<UISlider>();
 		// A divisor of 0 gives infinity or NaN, for example at the start with 0 stamina over 0
 		// total.
 		_slider.sliderValue = _val/_divisorVal;
@@ -57,10 +56,11 @@ public class UIPropertySilder : MonoBehaviour {
 	{
 		if (type != valueProperty && type != divisorProperty)
 			return;
-		// This only logs: the cast below still throws for a non-float.
+		// A non-float is logged and ignored.
 		if(!(val is float))
 		{
 			Debug.LogError("value mismatch for type: " + type.ToString() + ", expecting float");
+			return;
 		}
 		
 		if( type == valueProperty)

@@ -79,10 +79,25 @@ public class ConsoleTest : GameTest {
 	}
 
 	[Fact]
+	public void CommandsAreReadWithoutTheInputCaret() {
+		Start();
+		Find<UIInput>("LogInput").caratChar = "|";
+		Do("speed 2", "msg GameController guiEvent MissionReport", "msg LogController toggleLog", "msg LogController toggleLog ");
+		Assert.Equal(2f, Time.timeScale);
+		Assert.Equal(GameController.gameState.missionReport, GameController.GetInstance().currentGameState);
+		Assert.True(LogShown);
+		Assert.Contains("signature mismatch in method toggleLog", Out);
+	}
+
+	[Fact]
 	public void SuggestionsFollowTheTypedCommandAndAClickFillsTheInput() {
 		Start();
 		Assert.Equal(13, Suggestions("/").Split('|').Length);
-		Assert.Contains("|GameController|GlobalSettings|", Suggestions("\bmsg "));
+		new GameObject("SpareController");
+		new GameObject("SpareController");
+		string objects = Suggestions("\bmsg ");
+		Assert.Contains("|GameController|GlobalSettings|", objects);
+		Assert.Contains("|SpareController|", objects);
 		Assert.Contains("|guiEvent: GuiEvents+GuiEventType |", Suggestions("GameController "));
 		Assert.Equal("MissionReport|Unpause", Suggestions("guiEvent "));
 		Find<UIGrid>("LogSuggestions").transform.Cast<Transform>().First().gameObject.SendMessage("OnClick");

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -57,5 +59,17 @@ public class ViewTest : GameTest {
 		Assert.NotNull(GameObject.Find("BlackOutView"));
 		Do("send UIBlackoutController onBlackOutFinished");
 		Assert.False(MenuController.GetInstance().ContainsView(UIViewType.BlackOut));
+	}
+
+	[Fact]
+	public void DestroyedViewsAndBombsLeaveTheStaticEvents() {
+		Start();
+		GameObject tile = BombsController.GetInstance().fetchTile(RoadCell.cellType.L_Tile).prefabInstance;
+		Host.Frame(1f / 30f);
+		object[] dead = { Find<AddEnergyViewController>("AddEnergyViewController"), Find<EnergyViewController>("EnergyViewController"), MenuController.GetInstance(), tile.transform.Cast<Transform>().First().GetComponent<BombController>() };
+		foreach (Component c in dead) UnityEngine.Object.Destroy(c.gameObject);
+		Host.Frame(1f / 30f);
+		Delegate[] events = { PlayerData.OnEnergyChanged, PlayerData.OnCurrencyChanged, PlayerData.OnGemChanged, PlayerData.OnUtilsAhead1000Changed, PlayerData.OnUtilsAhead2500Changed, PlayerData.OnUtilsResurrectChanged, GameController.OnStaminaChanged, GlobalSettings.StaminaPerGameChanged, PlayerController.PlayerEvent };
+		Assert.DoesNotContain(events.Where(e => e != null).SelectMany(e => e.GetInvocationList()), h => dead.Contains(h.Target));
 	}
 }
