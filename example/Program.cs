@@ -80,7 +80,7 @@ public static class Program {
 
 	/// <summary>Clears the console's input as a user would, then types the line and presses Enter.</summary>
 	static void Type(string line) {
-		Host.Type(new string('\b', LogController.GetInstance().uiInput.label.text.Length));
+		Host.Type(new string('\b', LogController.GetInstance().uiInput.text.Length));
 		Host.Frame(frame);
 		foreach (char c in line) {
 			Host.Type(c.ToString());
