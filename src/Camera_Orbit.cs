@@ -13,10 +13,9 @@ public class Camera_Orbit : MonoBehaviour {
 		// The angle is in degrees and grows without limit; orbitSpeed is degrees per second.
 		_angle += Time.deltaTime * orbitSpeed;
 		
-		// The factor is pi/180, turning degrees to radians; at 90 degrees x is 0 and z is
-		// orbitDistance.
-		float x = Mathf.Cos( _angle * 0.0174532924f ) * orbitDistance;
-		float z = Mathf.Sin( _angle * 0.0174532924f ) * orbitDistance;
+		// Deg2Rad turns degrees to radians; at 90 degrees x is 0 and z is orbitDistance.
+		float x = Mathf.Cos( _angle * Mathf.Deg2Rad ) * orbitDistance;
+		float z = Mathf.Sin( _angle * Mathf.Deg2Rad ) * orbitDistance;
 		
 		Vector3 orbitTransform = new Vector3( target.transform.position.x + x, target.transform.position.y + orbitHeight, target.transform.position.z + z );
 		transform.position = orbitTransform;
