@@ -18,8 +18,7 @@ public class AddEnergyViewController : MonoBehaviour {
 	/// Shows one sprite per energy unit up to five; counter needs at least five entries or the loop
 	/// throws.
 	/// </summary>
-	void ResetCounter(int c) {
-		int energy = c;
+	void ResetCounter(int energy) {
 		for (int i = 1; i <= 5; i++) {
 			counter[i-1].gameObject.SetActive(i <= energy);
 		}

@@ -36,9 +36,8 @@ public class EnergyViewController : MonoBehaviour {
         energyBtn.SetActive(_cachedEnergy > 5);
 	}
 
-    void ResetCounter(int c)
+    void ResetCounter(int energy)
     {
-        int energy = c;
         for (int i = 1; i <= 5; i++)
         {
             counters[i - 1].gameObject.SetActive(i <= energy);
