@@ -88,7 +88,7 @@ public class GameCircleController : MonoBehaviour {
 				// first.
 				AGSLeaderboardsClient.SubmitScoreSucceededEvent += amazonSubmitScoreSucceeded;
 				AGSLeaderboardsClient.SubmitScoreFailedEvent += amazonSubmitScoreFailed;
-				AGSLeaderboardsClient.SubmitScore(GameCharSceneSetting.GetGameCharSceneSetting().getGameCharSceneInfo().scoreLeaderboardID, (long)PlayerData.highestScore);
+				AGSLeaderboardsClient.SubmitScore(GameCharSceneSetting.GetGameCharSceneSetting().getGameCharSceneInfo().scoreLeaderboardID, PlayerData.highestScore);
 			}
 		}
 	}
@@ -100,7 +100,7 @@ public class GameCircleController : MonoBehaviour {
 			{
 				AGSLeaderboardsClient.SubmitScoreSucceededEvent += amazonSubmitScoreSucceeded;
 				AGSLeaderboardsClient.SubmitScoreFailedEvent += amazonSubmitScoreFailed;
-				AGSLeaderboardsClient.SubmitScore(GameCharSceneSetting.GetGameCharSceneSetting().getGameCharSceneInfo().distanceLeaderboardID, (long)PlayerData.lastRun);
+				AGSLeaderboardsClient.SubmitScore(GameCharSceneSetting.GetGameCharSceneSetting().getGameCharSceneInfo().distanceLeaderboardID, PlayerData.lastRun);
 			}
 		}
 	}

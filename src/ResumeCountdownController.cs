@@ -62,7 +62,7 @@ public class ResumeCountdownController : MonoBehaviour {
 			countDownLabel.gameObject.SetActive(true);
 			// Starting 0.001 below startSeconds keeps the first displayed second at startSeconds.
 			// With 3 it starts at 2.999, which shows as 3.
-			currentDelta = (float)startSeconds-0.001f;
+			currentDelta = startSeconds-0.001f;
 			currentSeconds = startSeconds;
 			countDownActive = true;
 			countDownLabel.text = currentSeconds.ToString();
