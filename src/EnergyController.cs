@@ -89,12 +89,12 @@ public class EnergyController : MonoBehaviour {
 	}
 
 	public void consumeEnergy() {
-		int temp = PlayerData.energy;
+		int oldEnergy = PlayerData.energy;
 		PlayerData.energy --;
-		_cachedEnergy = temp - 1;
+		_cachedEnergy = oldEnergy - 1;
 		// Only leaving a full bar starts a new period; below five, the running timer keeps its
 		// start time.
-		if (temp == 5) {
+		if (oldEnergy == 5) {
 			// Start timer
 			PlayerData.energyChargeStartTime = TimeManager.GetCurrentDateTime().ToString();
 			// Immediately start timer on home

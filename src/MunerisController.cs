@@ -227,7 +227,7 @@ public class MunerisController : MonoBehaviour {
 		}
 	}
 	
-	int sf;
+	int gamesPlayed;
 	void OnGameStateChanged(GameController.gameState lastgameState, GameController.gameState gameState) {
 		currentGameState = gameState;
 		
@@ -247,8 +247,8 @@ public class MunerisController : MonoBehaviour {
 		
 		if (gameState == GameController.gameState.start) {
 			if (lastgameState == GameController.gameState.pauseMenu || lastgameState == GameController.gameState.gameOver) {
-				sf++;
-				if (sf % 4 == 0) {
+				gamesPlayed++;
+				if (gamesPlayed % 4 == 0) {
 					ShowFeatured();
 				}
 			}
@@ -305,7 +305,7 @@ public class MunerisController : MonoBehaviour {
 		
 		StartCoroutine(ShowFeaturedDelayed());
 		
-		sf = PlayerData.totalGames;
+		gamesPlayed = PlayerData.totalGames;
 	}
 	
 	IEnumerator ShowFeaturedDelayed() {
