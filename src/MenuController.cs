@@ -501,10 +501,10 @@ public class MenuController : MonoBehaviour
 		if(OnPropertyChanged != null)
 			OnPropertyChanged(property, obj);
 		
-		UIPropertyWatch whatever = new UIPropertyWatch();
-		whatever.name = property.ToString();
-		whatever.value = obj.ToString();
-		list_watch_properties.Add(whatever);
+		UIPropertyWatch watch = new UIPropertyWatch();
+		watch.name = property.ToString();
+		watch.value = obj.ToString();
+		list_watch_properties.Add(watch);
 	}
 	
 	/// <summary>
@@ -527,7 +527,7 @@ public class MenuController : MonoBehaviour
 		{
 			foreach(UIPropertyWatch uipw in list_watch_properties)
 			{
-				if (uipw.name.ToString() == property.ToString())
+				if (uipw.name == property.ToString())
 				{
 					uipw.value = obj.ToString();
 					break;
@@ -600,11 +600,11 @@ public class MenuController : MonoBehaviour
 	{
 		if (ownedViews.Count > 0)
 		{
-			UIViewType temp = ownedViews[ownedViews.Count - 1];
+			UIViewType topView = ownedViews[ownedViews.Count - 1];
 			ownedViews.RemoveAt(ownedViews.Count - 1);
 			
 			if(OnViewRemoved != null)
-				OnViewRemoved(temp);
+				OnViewRemoved(topView);
 		}
 	}
 	

@@ -225,16 +225,16 @@ public class PurchaseController : MonoBehaviour, IMunerisCallback, Muneris.Virtu
 		}
 		else {
 			
-			string c = GameCharSceneSetting.GetGameCharSceneSetting().productIdToChar(productId);
-			if(c == null) 
+			string character = GameCharSceneSetting.GetGameCharSceneSetting().productIdToChar(productId);
+			if(character == null) 
 			{
 				LogController.Log("unknown productID");
 				return;
 			}
-			LogController.Log("finish purchase character: " + c);
-			PlayerData.setCharacterUnlocked(c,true);
+			LogController.Log("finish purchase character: " + character);
+			PlayerData.setCharacterUnlocked(character,true);
 			
-			if (OnFinishPurchaseChar != null) OnFinishPurchaseChar(c);
+			if (OnFinishPurchaseChar != null) OnFinishPurchaseChar(character);
 		}
 	}
 	
@@ -292,7 +292,7 @@ public class PurchaseController : MonoBehaviour, IMunerisCallback, Muneris.Virtu
 				Debug.Log("Not enough money");		
 				if (OnPurchasedCharNotEnoughCoins != null) OnPurchasedCharNotEnoughCoins();
 				
-				FlurryController.LogEvent("Not Enough Coins", "From Character Store Buy Char", character.ToString());
+				FlurryController.LogEvent("Not Enough Coins", "From Character Store Buy Char", character);
 				return;
 			}
 			PlayerData.currency -= requiredPrice;
@@ -320,7 +320,7 @@ public class PurchaseController : MonoBehaviour, IMunerisCallback, Muneris.Virtu
 				Debug.Log("Not enough gems");		
 				if (OnPurchasedCharNotEnoughGems != null) OnPurchasedCharNotEnoughGems();
 				
-				FlurryController.LogEvent("Not Enough Gems", "From Character Store Buy Char", character.ToString());
+				FlurryController.LogEvent("Not Enough Gems", "From Character Store Buy Char", character);
 				return;
 			}
 			PlayerData.gems -= requiredPrice;
