@@ -331,7 +331,6 @@ public class LogController : MonoBehaviour
 
         else if (msg.Contains("msg"))
         {
-            string[] split = { string.Empty, " " };
             string[] spl = msg.Split(new char[]{' ', '|'});
 
             // message to gameobject
@@ -510,12 +509,6 @@ public class LogController : MonoBehaviour
                     }
                 }                
 
-                string extra = string.Empty;
-                for (int i = 3; i < spl.Length; i++)
-                {
-                    extra += " " + spl[i];
-                }
-
                 Log("sending message to " + spl[1] + ": " + spl[2] + ", p:" + (p == null ? "None" : p.ToString()));
                 // SendMessage is called by name, so Unity calls every component on the object that
                 // has that name, not only the matched one.
@@ -580,7 +573,6 @@ public class LogController : MonoBehaviour
     {
         Component[] components = obj.GetComponents<Component>();
         List<string> methods = new List<string>();
-        List<MethodInfo> meth = new List<MethodInfo>();
         foreach (Component comp in components)
         {
             MethodInfo[] mInfo = comp.GetType().GetMethods();
