@@ -30,13 +30,13 @@ public class UIViewport : MonoBehaviour
 	{
 		if (topLeft != null && bottomRight != null)
 		{
-			var wtsp = sourceCamera.WorldToScreenPoint(topLeft.position);
-			var wtsp2 = sourceCamera.WorldToScreenPoint(bottomRight.position);
+			var topLeftPoint = sourceCamera.WorldToScreenPoint(topLeft.position);
+			var bottomRightPoint = sourceCamera.WorldToScreenPoint(bottomRight.position);
 
 			// Screen pixels become 0–1 viewport fractions. Y and height come from bottomRight
 			// because screen y grows upward. For example, corners at (100,500) and (300,200) on a
 			// 400x1000 screen give x 0.25, y 0.2, w 0.5, h 0.3.
-			var r = new Rect(wtsp.x/Screen.width, wtsp2.y/Screen.height, (wtsp2.x-wtsp.x)/Screen.width, (wtsp.y-wtsp2.y)/Screen.height);
+			var r = new Rect(topLeftPoint.x/Screen.width, bottomRightPoint.y/Screen.height, (bottomRightPoint.x-topLeftPoint.x)/Screen.width, (topLeftPoint.y-bottomRightPoint.y)/Screen.height);
 
 			// Ortho size follows the covered height, so the camera uses fullSize only when the
 			// area spans the whole screen height.
